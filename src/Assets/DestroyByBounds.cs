@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DestroyByBounds : MonoBehaviour {
+	void OnTriggerEnter2D(Collider2D other) {
+		Destroy(other.gameObject);
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[System.Serializable]
+public class PoolSystem : MonoBehaviour
+{
+    private List<GameObject> list;
+    private GameObject prefab;
+
+    public PoolSystem(int size, GameObject prefab)
+    {
+        this.list = new List<GameObject> ();
+        this.prefab = prefab;
+
+        for (int i = 0; i < size; i++)
+        {
+						GameObject obj = Instantiate<GameObject> (prefab);
+						obj.SetActive (false);
+            list.Add(obj);
+            print(list);
+        }
+    }
+
+    public GameObject GetObject()
+    {
+        print ("nilai obj: ");
+
+				if (list.Count > 0) {
+						GameObject obj = list [0];
+						list.RemoveAt (0);
+						obj.SetActive (true);
+						return obj;
+				}
+
+        return Instantiate<GameObject>(prefab);
+    }
+
+
+    public void DestroyObjectPool(GameObject obj)
+    {
+        this.list.Add(obj);
+
+        obj.SetActive(false);
+    }
+
+    public void ClearPool()
+    {
+        for(int i = (list.Count - 1); i >= 0; i--)
+        {
+            Destroy(list[i]);
+            list.RemoveAt(i);
+        }
+
+        list = null;
+    }
+        
+}
