@@ -38,6 +38,7 @@ public class StoryController : MonoBehaviour {
  	}
 
 	IEnumerator Splash () {
+		StartCoroutine (Moving ());
 		float dur = 10f;
 		spriteRenderer.color = Color.black;
 		var startTime = Time.time;

@@ -5,6 +5,7 @@ using GoogleMobileAds.Api;
 public class GoogleAd : MonoBehaviour {
     public string idInterstitialAndroid;
     public string idBannerAndroid;
+    public string pingAddress = "74.125.224.72";
     private static BannerView bannerView;
     public static InterstitialAd interstitial;
     private static bool fail = false;
@@ -51,7 +52,7 @@ public class GoogleAd : MonoBehaviour {
 
         float startTime = Time.time;
 
-        Ping GooglePing = new Ping("74.125.224.72");
+        Ping GooglePing = new Ping(instance.pingAddress);
 
         while (!GooglePing.isDone && (Time.time - startTime < 5)) {
             if (ready) {
@@ -97,6 +98,12 @@ public class GoogleAd : MonoBehaviour {
         } else {
             // Create a smart banner at the given position.
             bannerView = new BannerView(adUnitId, AdSize.SmartBanner, adPos);
+            bannerView.AdLoaded += HandleAdLoaded;
+            bannerView.AdFailedToLoad += HandleAdFailedToLoad;
+            bannerView.AdOpened += HandleAdOpened;
+            bannerView.AdClosing += HandleAdClosing;
+            bannerView.AdClosed += HandleAdClosed;
+            bannerView.AdLeftApplication += HandleAdLeftApplication;
 
             // Create an empty ad request.
             AdRequest request = createAdRequest();
@@ -111,6 +118,12 @@ public class GoogleAd : MonoBehaviour {
 
         // Initialize an InterstitialAd.
         interstitial = new InterstitialAd(adUnitId);
+        interstitial.AdLoaded += HandleInterstitialLoaded;
+        interstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;
+        interstitial.AdOpened += HandleInterstitialOpened;
+        interstitial.AdClosing += HandleInterstitialClosing;
+        interstitial.AdClosed += HandleInterstitialClosed;
+        interstitial.AdLeftApplication += HandleInterstitialLeftApplication;
 
         // Create an empty ad request.
         AdRequest request = createAdRequest();
