@@ -46,15 +46,15 @@ namespace UnityEngine
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Each(b => { if (!b.started) { b.started = true; b.Send("Start"); } });
-			Each(b => b.Send("FixedUpdate"));
+			Send("FixedUpdate");
 			Physics2D.Step();
-			Each(b => b.Send("Update"));
+			Send("Update");
 			foreach (var routine in routines.ToArray())
 			{
 				if (!routine.owner || !routine.owner.gameObject.activeInHierarchy) routines.Remove(routine);
 				else if (routine.frame < frameCount && Ready(routine.body.Current)) Step(routine);
 			}
-			Each(b => b.Send("LateUpdate"));
+			Send("LateUpdate");
 			foreach (var obj in doomed.ToArray()) obj.Kill();
 			doomed.Clear();
 			if (async != null && frameCount > async.frame)
@@ -96,6 +96,8 @@ namespace UnityEngine
 
 		static bool Ready(object wait) =>
 			wait is WaitForSeconds seconds ? Time.time >= seconds.until : !(wait is AsyncOperation load) || load.isDone;
+
+		static void Send(string message) => Each(b => { if (b.started) b.Send(message); });
 
 		static void Each(System.Action<MonoBehaviour> message)
 		{

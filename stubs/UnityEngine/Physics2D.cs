@@ -47,6 +47,7 @@ namespace UnityEngine
 		static Collider2D[] Colliders() =>
 			Engine.objects.Select(g => g.GetComponent<Collider2D>()).Where(c => c != null && c.live).ToArray();
 
+		// Finds the pairs that start to overlap, then sends their messages.
 		internal static void Step()
 		{
 			var now = new HashSet<(Collider2D, Collider2D)>();
@@ -56,21 +57,22 @@ namespace UnityEngine
 				{
 					Collider2D a = all[i], b = all[j];
 					Vector2 gap = a.center - b.center, reach = (a.size + b.size) * 0.5f;
-					if (!a.live || !b.live || !(a.GetComponent<Rigidbody2D>() || b.GetComponent<Rigidbody2D>())
-						|| Mathf.Abs(gap.x) >= reach.x || Mathf.Abs(gap.y) >= reach.y
-						|| !now.Add((a, b)) || touching.Contains((a, b)))
-						continue;
-					if (a.isTrigger || b.isTrigger)
-					{
-						a.gameObject.Send("OnTriggerEnter2D", b);
-						b.gameObject.Send("OnTriggerEnter2D", a);
-					}
-					else
-					{
-						a.gameObject.Send("OnCollisionEnter2D", new Collision2D());
-						b.gameObject.Send("OnCollisionEnter2D", new Collision2D());
-					}
+					if ((a.GetComponent<Rigidbody2D>() || b.GetComponent<Rigidbody2D>()) && Mathf.Abs(gap.x) < reach.x && Mathf.Abs(gap.y) < reach.y)
+						now.Add((a, b));
 				}
+			foreach (var (a, b) in now.Except(touching).ToArray())
+			{
+				if (a.isTrigger || b.isTrigger)
+				{
+					a.gameObject.Send("OnTriggerEnter2D", b);
+					b.gameObject.Send("OnTriggerEnter2D", a);
+				}
+				else
+				{
+					a.gameObject.Send("OnCollisionEnter2D", new Collision2D());
+					b.gameObject.Send("OnCollisionEnter2D", new Collision2D());
+				}
+			}
 			touching = now;
 		}
 
