@@ -119,7 +119,7 @@ public class JobTests
 		Do("click OpenURL http://example.com");
 		Do("click PlayOneSound meow");
 		Do("click klikExit");
-		Assert.Equal(1, Count("open market://details?id=com.kucing.tikus") + Count("open http://example.com") - Count("sound meow"));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Count("open market://details?id=com.kucing.tikus"), Count("open http://example.com"), Count("sound meow") });
 		Assert.True(Engine.quit);
 		Engine.quit = false;
 	}
