@@ -332,9 +332,17 @@ public class JobTests
 		var shown = GoogleAd.interstitial;
 		GoogleAd.ShowInterstitial();
 		Assert.True(GoogleAd.interstitial != shown && GoogleAd.interstitial.IsLoaded());
+		InterstitialAd.fill = false;
+		GoogleAd.refreshInterstitial();
 		var failed = GoogleAd.interstitial;
-		GoogleAd.HandleInterstitialFailedToLoad(null, new AdFailedToLoadEventArgs { Message = "no fill" });
-		Assert.True(GoogleAd.interstitial != failed && GoogleAd.interstitial.IsLoaded());
+		Find<StoryController>().StartCoroutine(GoogleAd.WaitForAd());
+		while (!log.ToString().Contains("ping: ")) { System.Threading.Thread.Sleep(1); Engine.Frame(); }
+		Do("wait 0.1");
+		Assert.Equal(0, Count("checking"));
+		Assert.Equal(2, Count("HandleInterstitialFailedToLoad event received with message: no fill"));
+		Assert.True(GoogleAd.interstitial != failed && !GoogleAd.interstitial.IsLoaded());
+		InterstitialAd.fill = true;
+		GoogleAd.refreshInterstitial();
 		Find<StoryController>().StartCoroutine(GoogleAd.WaitForAd());
 		Engine.Frame();
 		Assert.Equal(2, Count("interstitial ad shows"));

@@ -1,5 +1,6 @@
-// Stand-in for the Google Mobile Ads SDK: no network and no real ads. Every request fills; Show writes
-// that the ad shows, and a shown interstitial is then closed as a player closes it.
+// Stand-in for the Google Mobile Ads SDK: no network and no real ads. Every request fills, unless a test
+// clears InterstitialAd.fill; Show writes that the ad shows, and a shown interstitial is then closed as a
+// player closes it.
 using System;
 using UnityEngine;
 
@@ -36,6 +37,7 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 		bool loaded;
+		public static bool fill = true;
 
 		public InterstitialAd(string adUnitId)
 		{
@@ -43,6 +45,11 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
+			if (!fill)
+			{
+				AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no fill" });
+				return;
+			}
 			loaded = true;
 			AdLoaded?.Invoke(this, EventArgs.Empty);
 		}

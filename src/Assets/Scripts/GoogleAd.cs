@@ -188,7 +188,6 @@ public class GoogleAd : MonoBehaviour {
     public static void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args) {
         print("HandleInterstitialFailedToLoad event received with message: " + args.Message);
         fail = true;
-        refreshInterstitial();
     }
 
     public static void HandleInterstitialOpened(object sender, System.EventArgs args) {
