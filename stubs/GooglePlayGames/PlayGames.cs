@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games, no network: sign-in succeeds, ReportScore keeps each leaderboard's
-// best score and the leaderboard UI writes it. The Com.Google.Android.Gms types that src/Assets/PlayGames
-// names are bare declarations: nothing calls them.
+// best score and the leaderboard UI writes it. The Com.Google.Android.Gms types that the files in
+// src/Assets/Com name are bare declarations: nothing calls them.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
