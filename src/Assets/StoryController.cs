@@ -9,14 +9,14 @@ public class StoryController : MonoBehaviour {
 	public string nextScene;
 
 	int index;
-	UnityEngine.UI.Image spriteRenderer;
+	UnityEngine.UI.Image image;
 	Vector2 startPos;
 	// Use this for initialization
 	void Start () {
-		spriteRenderer = GetComponent<UnityEngine.UI.Image> ();
+		image = GetComponent<UnityEngine.UI.Image> ();
 		startPos = transform.position;
 		if (sprites.Count > 0) {
-			spriteRenderer.sprite = sprites [index];
+			image.sprite = sprites [index];
 			StartCoroutine (Splash ());
 		} else
 			Application.LoadLevel (nextScene);
@@ -40,21 +40,21 @@ public class StoryController : MonoBehaviour {
 	IEnumerator Splash () {
 		StartCoroutine (Moving ());
 		float dur = 10f;
-		spriteRenderer.color = Color.black;
+		image.color = Color.black;
 		var startTime = Time.time;
-		while (spriteRenderer.color != Color.white) {
-			spriteRenderer.color = Color.Lerp (spriteRenderer.color, Color.white, (Time.time - startTime) / dur);
+		while (image.color != Color.white) {
+			image.color = Color.Lerp (image.color, Color.white, (Time.time - startTime) / dur);
 			yield return null;
 		}
 		yield return new WaitForSeconds (showDelay);
 		startTime = Time.time;
-		while (spriteRenderer.color != Color.black) {
-			spriteRenderer.color = Color.Lerp (spriteRenderer.color, Color.black, (Time.time - startTime) / dur);
+		while (image.color != Color.black) {
+			image.color = Color.Lerp (image.color, Color.black, (Time.time - startTime) / dur);
 			yield return null;
 		}
 		if (index < sprites.Count - 1) {
 			index++;
-			spriteRenderer.sprite = sprites [index];
+			image.sprite = sprites [index];
 			StartCoroutine (Splash ());
 		} else
 			Application.LoadLevel (nextScene);
