@@ -1,4 +1,4 @@
-// One test a job of shared/JOBS.md, then the rules the jobs rest on; each plays the example's own scenes.
+// One test a job of the game, then the rules the jobs rest on; each plays the example's own scenes.
 using System.IO;
 using System.Linq;
 using GoogleMobileAds.Api;
